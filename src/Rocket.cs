@@ -1,0 +1,38 @@
+using UnityEngine;
+using Boo.Lang;
+
+[System.Serializable]
+public class Rocket : MonoBehaviour
+{
+	public Vector3 target;
+	 public int damage = (int)0;
+	 public int speed = (int)0;
+	 public GameObject expl;
+	private Transform tf;
+	public virtual  void  Start (){
+		// A target left at zero falls back to the Player's position as it is at spawn, so the
+		// rocket does not follow later movement.
+		if (target == new Vector3(0, 0,0) && GameObject.FindWithTag("Player") != null){
+			target = GameObject.FindWithTag("Player").transform.position;
+		}
+		tf = transform;
+	}
+	
+	public virtual  void  Update (){
+		var targetRotation = Quaternion.LookRotation(target - transform.position);
+		// A factor of 40*deltaTime is above 1 at 25+ fps, so the rocket snaps straight to face the
+		// target.
+		transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, 40 * Time.deltaTime);
+	}
+	
+	public virtual  void  OnCollisionEnter ( Collision collision  ){
+		// Anything with Hit_Point is damaged, including the player from their own rockets.
+		if(((Hit_Point)collision.collider.gameObject.GetComponent(typeof(Hit_Point))) != null){ //если коллайдер имеет скрипт HP
+			((Hit_Point)collision.collider.gameObject.GetComponent(typeof(Hit_Point))).TakeDamage(damage); //вызов функции отнятия ХП
+		}
+		GameObject expl1 = null;
+		// The rocket is removed on any contact.
+		expl1 = ((GameObject)(Instantiate(expl,tf.position,tf.rotation)));
+		Destroy(gameObject);
+	}
+}
