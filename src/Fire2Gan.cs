@@ -18,7 +18,7 @@ public class Fire2Gan : MonoBehaviour
 	public virtual  void  Start (){
 		// Starting the second barrel half a reload behind makes the two barrels alternate instead
 		// of firing together.
-		timeFire2 = reload / 2;
+		timeFire2 = Time.time + reload / 2;
 		// Touch hit box for the drawn button; touch coordinates start at the bottom left, GUI
 		// coordinates at the top left.
 		x = Screen.width - (Screen.height / 6 + Screen.height / 5);
