@@ -45,7 +45,8 @@ public class Fire2Gan : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each barrel keeps its own timer, so Fire and Fire2 never block each other.
+	/// Each barrel keeps its own timer; a shot from the first barrel holds a ready second barrel
+	/// half a reload behind, so the two alternate however long the button was left alone.
 	/// </summary>
 	public virtual  void  Fire (){
 		if (Time.time > timeFire){ //если выполнено условие перезарядки
@@ -54,6 +55,7 @@ public class Fire2Gan : MonoBehaviour
 			GameObject BB = null;
 			BB = ((GameObject)(Instantiate( BulletPrefab, FireTransform.position, FireTransform.rotation)) );
 			timeFire = Time.time + reload; //установка времени для последующего выстрела 
+			if (Time.time > timeFire2) timeFire2 = Time.time + reload / 2;
 		}
 	}
 	

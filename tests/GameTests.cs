@@ -104,6 +104,8 @@ public class GameTests {
 		Assert.Equal(new[] { -0.5f, 0.5f }, Barrels());
 		Play("wait 0.5", "touch 660 400");
 		Assert.Equal(new[] { -0.5f, 0.5f, -0.5f }, Barrels());
+		Play("wait 3", "touch 660 400");
+		Assert.Equal(new[] { -0.5f, 0.5f, -0.5f, -0.5f }, Barrels());
 	}
 
 	[Fact]
