@@ -4,7 +4,7 @@ using Boo.Lang;
 [System.Serializable]
 public class Bullet : MonoBehaviour
 {
-	 public int damage = (int)0;
+	 public int damage = 0;
 	 public bool tagTarget = false;
 	 public GameObject expl;
 	private Transform tf;

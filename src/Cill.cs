@@ -4,7 +4,7 @@ using Boo.Lang;
 [System.Serializable]
 public class Cill : MonoBehaviour
 {
-	 public int cill = (int)0;
+	 public int cill = 0;
 	 public int Funds = 0;
 	private int fM;
 	 public Texture text;

@@ -11,8 +11,8 @@ public class Fire2Gan : MonoBehaviour
 	private float x;
 	private float y;
 	 public float reload = 0f;
-	private float timeFire = (float)0;
-	private float timeFire2 = (float)0;
+	private float timeFire = 0;
+	private float timeFire2 = 0;
 	 public Texture2D textureGui;
 	 public GUISkin sk;
 	public virtual  void  Start (){

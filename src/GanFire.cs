@@ -4,14 +4,14 @@ using Boo.Lang;
 [System.Serializable]
 public class GanFire : MonoBehaviour
 {
-	 public int damage = (int)0;
+	 public int damage = 0;
 	 public GameObject mf;
 	 public GameObject bb;
 	 public Transform ft;
 	 public Rigidbody shell;
 	 public Transform shellTransform;
 	 public float reload = 0f;
-	private float timeFire = (float)0;
+	private float timeFire = 0;
 	private float x;
 	private float y;
 	 public Texture2D textureGui;

@@ -10,7 +10,7 @@ public class MGFire : MonoBehaviour
 	private float x;
 	private float y;
 	 public float reload = 0f;
-	private float timeFire = (float)0;
+	private float timeFire = 0;
 	 public Texture2D textureGui;
 	 public GUISkin sk;
 	public virtual  void  Start (){

@@ -5,7 +5,7 @@ using Boo.Lang;
 public class ProximityLayerSwitcher : MonoBehaviour
 {
 	 public int radius = 0;
-	 public LayerMask layer = (LayerMask)0;
+	 public LayerMask layer = 0;
 	private Transform trf;
 	private Collider[] pointTarg;
 	private GameObject vp;
@@ -17,7 +17,7 @@ public class ProximityLayerSwitcher : MonoBehaviour
 	public virtual  void  Update (){
 		// Any collider on the masked layers within radius switches this object to layer 10;
 		// otherwise it goes back to layer 9.
-		pointTarg = Physics.OverlapSphere( trf.transform.position, (float)radius, layer );
+		pointTarg = Physics.OverlapSphere( trf.transform.position, radius, layer );
 		if (pointTarg.Length > 0)
 			vp.layer = 10;
 		else

@@ -11,9 +11,9 @@ public class RFire : MonoBehaviour
 	 /// </summary>
 	 public GameObject[] ft;
 	 public Transform targetPoint;
-	private int rcN = (int)0;
+	private int rcN = 0;
 	 public float reload = 0f;
-	private float timeFire = (float)0;
+	private float timeFire = 0;
 	 public Texture2D textureGui;
 	 public GUISkin sk;
 	private float x;

@@ -5,8 +5,8 @@ using Boo.Lang;
 public class Rocket : MonoBehaviour
 {
 	public Vector3 target;
-	 public int damage = (int)0;
-	 public int speed = (int)0;
+	 public int damage = 0;
+	 public int speed = 0;
 	 public GameObject expl;
 	private Transform tf;
 	public virtual  void  Start (){
@@ -27,7 +27,7 @@ public class Rocket : MonoBehaviour
 	
 	public virtual  void  OnCollisionEnter ( Collision collision  ){
 		// Anything with Hit_Point is damaged, including the player from their own rockets.
-		if(((Hit_Point)collision.collider.gameObject.GetComponent(typeof(Hit_Point))) != null){ //если коллайдер имеет скрипт HP
+		if(collision.collider.gameObject.GetComponent(typeof(Hit_Point)) != null){ //если коллайдер имеет скрипт HP
 			((Hit_Point)collision.collider.gameObject.GetComponent(typeof(Hit_Point))).TakeDamage(damage); //вызов функции отнятия ХП
 		}
 		GameObject expl1 = null;

@@ -5,11 +5,11 @@ using Boo.Lang;
 public class ShopItem : MonoBehaviour
 {
 	 public Texture2D[] texture;
-	 public int hitpoint = (int)0;
-	 public int damage = (int)0;
-	 public int speed = (int)0;
+	 public int hitpoint = 0;
+	 public int damage = 0;
+	 public int speed = 0;
 	 public int price = 0;
-	 public int nambe = (int)0;
+	 public int nambe = 0;
 	private int finanse;
 	 public GUISkin Skin;
 	 public GUISkin PriceSkin;
@@ -20,15 +20,15 @@ public class ShopItem : MonoBehaviour
 	public virtual  void  OnGUI (){
 		GUI.Label( new Rect( 0, 0,Screen.width/5,Screen.width/25), texture[0]); 
 		// Each stat is drawn as a row of squares, one width/25 wide for each point.
-		for (int i = ((int)0); (i < hitpoint); ++i) {
+		for (int i = 0; (i < hitpoint); ++i) {
 			GUI.Label( new Rect( Screen.width/25 * i, Screen.width/25,Screen.width/25,Screen.width/25), texture[3]); 
 		}
 		GUI.Label( new Rect( 0, Screen.width/25*2,Screen.width/5,Screen.width/20), texture[1]); 
-		for (int i = ((int)0); (i < damage); ++i) {
+		for (int i = 0; (i < damage); ++i) {
 			GUI.Label( new Rect( Screen.width/25 * i, Screen.width/25*3,Screen.width/25,Screen.width/25), texture[3]); 
 		}
 		GUI.Label( new Rect( 0, Screen.width/25*4,Screen.width/5,Screen.width/20), texture[2]); 
-		for (int i = ((int)0); (i < speed); ++i) {
+		for (int i = 0; (i < speed); ++i) {
 			GUI.Label( new Rect( Screen.width/25 * i, Screen.width/25*5,Screen.width/25,Screen.width/25), texture[3]); 
 		}
 		// The texture array needs at least nine entries, indices 0 to 8.
@@ -38,7 +38,7 @@ public class ShopItem : MonoBehaviour
 		GUI.skin = Skin;
 		// The purchase flag is stored under this object's name, so each shop item needs a unique
 		// name; 0 means not bought yet.
-		if (PlayerPrefs.GetInt(gameObject.name) == ((int)0)){
+		if (PlayerPrefs.GetInt(gameObject.name) == 0){
 			if( GUI.Button( new Rect( Screen.width-Screen.width/8, Screen.height-Screen.width/8,Screen.width/8,Screen.width/8), texture[6])){ // покупка
 				// Money is only taken when the price is covered, so the balance never drops below
 				// zero here.

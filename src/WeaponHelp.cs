@@ -5,8 +5,8 @@ using Boo.Lang;
 public class WeaponHelp : MonoBehaviour
 {
 	private Vector3 target;
-	private float timerMine = (float)0;
-	private float timerRocket = (float)0;
+	private float timerMine = 0;
+	private float timerRocket = 0;
 	 public Texture2D[] texture;
 	 public GameObject[] objectWeapon;
 	 public float[] reload;
