@@ -25,10 +25,9 @@ public class Bullet : MonoBehaviour
 				((Hit_Point)collision.collider.gameObject.GetComponent(typeof(Hit_Point))).TakeDamage(damage);
 			}
 		}
-		GameObject expl1 = null;
 		// Any collision, whether it hits a target or not, leaves an explosion and removes the
 		// bullet.
-		expl1 = ((GameObject)(Instantiate(expl,tf.position,tf.rotation)));
+		Instantiate(expl,tf.position,tf.rotation);
 		Destroy(gameObject);
 	}
 }

@@ -50,10 +50,8 @@ public class Fire2Gan : MonoBehaviour
 	/// </summary>
 	public virtual  void  Fire (){
 		if (Time.time > timeFire){ //если выполнено условие перезарядки
-			GameObject Mf = null;
-			Mf = ((GameObject)(Instantiate( MuzzleFlash, FireTransform.position, FireTransform.rotation)) );
-			GameObject BB = null;
-			BB = ((GameObject)(Instantiate( BulletPrefab, FireTransform.position, FireTransform.rotation)) );
+			Instantiate( MuzzleFlash, FireTransform.position, FireTransform.rotation);
+			Instantiate( BulletPrefab, FireTransform.position, FireTransform.rotation);
 			timeFire = Time.time + reload; //установка времени для последующего выстрела 
 			if (Time.time > timeFire2) timeFire2 = Time.time + reload / 2;
 		}
@@ -61,10 +59,8 @@ public class Fire2Gan : MonoBehaviour
 	
 	public virtual  void  Fire2 (){
 		if (Time.time > timeFire2){ //если выполнено условие перезарядки
-			GameObject Mf = null;
-			Mf = ((GameObject)(Instantiate( MuzzleFlash, SecondFireTransform.position, SecondFireTransform.rotation)) );
-			GameObject BB = null;
-			BB = ((GameObject)(Instantiate( BulletPrefab, SecondFireTransform.position, SecondFireTransform.rotation)) );
+			Instantiate( MuzzleFlash, SecondFireTransform.position, SecondFireTransform.rotation);
+			Instantiate( BulletPrefab, SecondFireTransform.position, SecondFireTransform.rotation);
 			timeFire2 = Time.time + reload; //установка времени для последующего выстрела 
 		}
 	}

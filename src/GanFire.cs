@@ -39,8 +39,7 @@ public class GanFire : MonoBehaviour
 	
 	public virtual  void  Fire (){
 		if ((Time.time > timeFire)){ //если выполнено условие перезарядки
-			GameObject Mf = null;
-			Mf= ((GameObject)(Instantiate( mf, ft.position, ft.rotation)) );
+			Instantiate( mf, ft.position, ft.rotation);
 			GameObject BB = null;
 			BB= ((GameObject)(Instantiate( bb, ft.position, ft.rotation)) );
 			((Bullet)BB.GetComponent(typeof(Bullet))).damage = damage;

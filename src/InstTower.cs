@@ -6,9 +6,8 @@ public class InstTower : MonoBehaviour
 {
 	 public GameObject[] tower;
 	public virtual  void  Start (){
-		 GameObject instTow = null;
 		// The tank chosen in the shop is saved under "nambe" and used as the index into tower; it
 		// must be within the array.
-		instTow = ((GameObject)(Instantiate(tower[PlayerPrefs.GetInt("nambe")],transform.position,transform.rotation)));
+		Instantiate(tower[PlayerPrefs.GetInt("nambe")],transform.position,transform.rotation);
 	}
 }

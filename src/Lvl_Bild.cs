@@ -6,9 +6,8 @@ public class Lvl_Bild : MonoBehaviour
 {
 	 public GameObject lvlBild;
 	public virtual  void  Start (){
-		GameObject lvL = null;
 		// Spawns the level prefab and then removes this spawner, so it runs only once.
-		lvL = ((GameObject)(Instantiate(lvlBild,transform.position,transform.rotation)));
+		Instantiate(lvlBild,transform.position,transform.rotation);
 		Destroy(gameObject);
 	}
 }

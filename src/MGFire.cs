@@ -36,10 +36,8 @@ public class MGFire : MonoBehaviour
 	
 	public virtual  void  Fire (){
 		if (Time.time > timeFire){ //если выполнено условие перезарядки
-			GameObject Mf = null;
-			Mf = ((GameObject)(Instantiate( mf, ft.position, ft.rotation)) );
-			GameObject BB = null;
-			BB = ((GameObject)(Instantiate( bb, ft.position, ft.rotation)) );
+			Instantiate( mf, ft.position, ft.rotation);
+			Instantiate( bb, ft.position, ft.rotation);
 			// The next shot is allowed once Time.time passes this value.
 			timeFire = Time.time + reload; //установка времени для последующего выстрела 
 		}

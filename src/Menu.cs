@@ -14,10 +14,9 @@ public class Menu : MonoBehaviour
 	}
 	
 	public virtual  void  OnGUI (){
-        System.Boolean showRecords = true;
         GUI.skin = sk;
         // When r is true the records view is shown; otherwise the four main buttons appear.
-        if (r == showRecords){
+        if (r){
 			// Used as a label; the button's click is ignored.
 			GUI.Button( new Rect( Screen.width/2-Screen.width/6, Screen.height/2-Screen.height/6,Screen.width/3,Screen.height/6),  "max. Kill:" + records); 
 			if(GUI.Button( new Rect( Screen.width/2-Screen.width/6, Screen.height/2,Screen.width/3,Screen.height/6),  "Back")){   

@@ -57,7 +57,7 @@ public class RFire : MonoBehaviour
 		Vector3 fwd = targetPoint.TransformDirection(Vector3.forward);
 		RaycastHit hit = new RaycastHit();
 		// On a miss, hit.point is zero, and Rocket treats a zero target as "aim at the Player".
-		bool isHit = Physics.Raycast(targetPoint.position, fwd, out hit);
+		Physics.Raycast(targetPoint.position, fwd, out hit);
 		tg = hit.point;
 		// Each shot uses the next slot; once rcN reaches ft.Length nothing fires until Update
 		// refills the rack.

@@ -30,9 +30,8 @@ public class Rocket : MonoBehaviour
 		if(collision.collider.gameObject.GetComponent(typeof(Hit_Point)) != null){ //если коллайдер имеет скрипт HP
 			((Hit_Point)collision.collider.gameObject.GetComponent(typeof(Hit_Point))).TakeDamage(damage); //вызов функции отнятия ХП
 		}
-		GameObject expl1 = null;
 		// The rocket is removed on any contact.
-		expl1 = ((GameObject)(Instantiate(expl,tf.position,tf.rotation)));
+		Instantiate(expl,tf.position,tf.rotation);
 		Destroy(gameObject);
 	}
 }

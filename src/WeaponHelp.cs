@@ -13,9 +13,8 @@ public class WeaponHelp : MonoBehaviour
 	 public GUISkin sk;
 	 public bool mine = false;
 	public virtual  void  Update (){
-        System.Boolean a = true;
         // Placement mode lasts until one click lands on terrain.
-        if (mine == a){
+        if (mine){
 			Mine();
 		}
 	}
@@ -29,8 +28,7 @@ public class WeaponHelp : MonoBehaviour
 				// on.
 				if (hit.collider.gameObject.tag =="terrain"){
 					target = hit.point;
-					GameObject op = null;
-					op = ((GameObject)(Instantiate( objectWeapon[0], target, objectWeapon[0].transform.rotation)) );
+					Instantiate( objectWeapon[0], target, objectWeapon[0].transform.rotation);
 					mine = false;
 					// Reload starts from placement, not from pressing the button.
 					timerMine = Time.time + reload[0];
