@@ -5,7 +5,7 @@ using Boo.Lang;
 public class Menu : MonoBehaviour
 {
 	private int records;
-	private bool r = false;
+	private bool showRecords = false;
 	 public GUISkin sk;
 	public virtual  void  Start (){
 		// Read once at start, so a record set during this scene shows only after reloading the
@@ -15,12 +15,12 @@ public class Menu : MonoBehaviour
 	
 	public virtual  void  OnGUI (){
         GUI.skin = sk;
-        // When r is true the records view is shown; otherwise the four main buttons appear.
-        if (r){
+        // When showRecords is true the records view is shown; otherwise the four main buttons appear.
+        if (showRecords){
 			// Used as a label; the button's click is ignored.
 			GUI.Button( new Rect( Screen.width/2-Screen.width/6, Screen.height/2-Screen.height/6,Screen.width/3,Screen.height/6),  "max. Kill:" + records); 
 			if(GUI.Button( new Rect( Screen.width/2-Screen.width/6, Screen.height/2,Screen.width/3,Screen.height/6),  "Back")){   
-				r = false;
+				showRecords = false;
 			}
 		} 
 		else{ 
@@ -29,7 +29,7 @@ public class Menu : MonoBehaviour
 				Application.LoadLevel("selest");
 			}
 			if( GUI.Button( new Rect( Screen.width/4,Screen.height/2-Screen.height/16,Screen.width/4,Screen.height/8),  "Records")){ 
-				r = true;
+				showRecords = true;
 			} 
 			if( GUI.Button( new Rect( Screen.width/4+Screen.width/4,Screen.height/2-Screen.height/16,Screen.width/4,Screen.height/8),  "Rate this game")){   
 				Application.OpenURL("https://play.google.com/store/apps/details?id=com.GalraTec.TankAttack");
